@@ -81,7 +81,7 @@ private bool Enabled = true;
 
 			// Faces the point it is now heading to; a zero vector keeps the previous facing, since
 			// LookRotation needs a direction.
-			TempPos = (!A_B?pointA:pointB)- child.position ;
+			TempPos = (A_B?pointA:pointB)- child.position ;
 			if(TempPos!=Vector3.zero)
 				QTemp = Quaternion.LookRotation(TempPos.normalized);
 			child.rotation = Quaternion.Lerp(child.rotation,QTemp,Time.deltaTime*RoationSmooth);

@@ -1,0 +1,58 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// Base of every test: a cleared engine stand-in, and the few lines a scene file would hold.
+public abstract class Scene
+{
+	protected StringWriter log = new StringWriter();
+
+	protected Scene()
+	{
+		EngineHost.Reset();
+		Console.SetOut(log);
+	}
+
+	// Made inactive, so that fields can be set before Awake, as a scene file sets them.
+	protected static GameObject Inactive(string name, Transform parent = null)
+	{
+		GameObject go = new GameObject(name);
+		go.SetActive(false);
+		if (parent != null) go.transform.parent = parent;
+		return go;
+	}
+
+	protected static GameObject Child(string name, Transform parent)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = parent;
+		return go;
+	}
+
+	protected static void Frames(int count, float seconds = 0.02f)
+	{
+		for (int i = 0; i < count; i++) EngineHost.Step(seconds);
+	}
+
+	protected static AnimationCurve Sine()
+	{
+		AnimationCurve c = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));
+		c.preWrapMode = c.postWrapMode = WrapMode.Loop;
+		return c;
+	}
+
+	protected static Animation Clips(GameObject go, float length, params string[] names)
+	{
+		Animation a = go.GetComponent<Animation>() ?? go.AddComponent<Animation>();
+		foreach (string n in names) a.AddClip(new AnimationClip { name = n, length = length }, n);
+		return a;
+	}
+
+	protected static AnimationClip Clip(string name, float length = 1)
+	{
+		return new AnimationClip { name = name, length = length };
+	}
+}
