@@ -37,6 +37,11 @@ public abstract class Scene
 		for (int i = 0; i < count; i++) EngineHost.Step(seconds);
 	}
 
+	protected static void Near(Vector3 expected, Vector3 actual)
+	{
+		Assert.True((expected - actual).magnitude < 0.001f, expected + " expected, " + actual + " found");
+	}
+
 	protected static AnimationCurve Sine()
 	{
 		AnimationCurve c = new AnimationCurve(new Keyframe(0, 0), new Keyframe(0.5f, 1), new Keyframe(1, 0));

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using UnityEngine;
 /// <summary>
 /// Stored layout for one spawned obstacle: its transform plus the motor settings copied onto
-/// ObstacleMotorCS.
+/// ObstaclesMotor.
 /// </summary>
 [System.Serializable]
 public class ObstacleMotorAttribute
@@ -56,7 +56,7 @@ public class MoveObjectSpawn : MonoBehaviour {
             obj.transform.localRotation = objAttribute[i].localRotation;
             obj.transform.localScale = objAttribute[i].localScale;
             objects[i] = obj;
-            ObstacleMotorCS obstacleMotor = obj.GetComponent<ObstacleMotorCS>();
+            ObstaclesMotor obstacleMotor = obj.GetComponent<ObstaclesMotor>();
             if (obstacleMotor != null)
             {
                 obstacleMotor.PointA = objAttribute[i].PointA;
@@ -112,7 +112,7 @@ public class MoveObjectSpawn : MonoBehaviour {
             objAttribute[i].localPosition = child.localPosition;
             objAttribute[i].localRotation = child.localRotation;
             objAttribute[i].localScale = child.localScale;
-            ObstacleMotorCS obstacleMotor = child.gameObject.GetComponent<ObstacleMotorCS>();
+            ObstaclesMotor obstacleMotor = child.gameObject.GetComponent<ObstaclesMotor>();
             if (obstacleMotor != null)
             {
                 objAttribute[i].PointA = obstacleMotor.PointA;

@@ -71,7 +71,8 @@ namespace UnityEngine
 		public static void Step(float seconds)
 		{
 			deltaTime = seconds * Time.timeScale;
-			time += deltaTime;
+			// Through decimal, so that 0.02 adds up as 0.02 and not as the float nearest to it.
+			time += (double)(decimal)deltaTime;
 			frameCount++;
 			keysDown = pressed;
 			pressed = new HashSet<KeyCode>();

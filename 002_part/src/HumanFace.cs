@@ -1,0 +1,18 @@
+using UnityEngine;
+
+/// <summary>
+/// Shows the eye and mouth textures chosen by EyeID and MouthID on the face's renderers.
+/// </summary>
+public class HumanFace : MonoBehaviour {
+	public Texture[] Eye;
+	public Texture[] Mouth;
+	public int EyeID;
+	public int MouthID;
+	public Renderer eyeRenderer;
+	public Renderer mouthRenderer;
+
+	void LateUpdate () {
+		eyeRenderer.material.mainTexture = Eye[EyeID];
+		mouthRenderer.material.mainTexture = Mouth[MouthID];
+	}
+}

@@ -1,0 +1,6 @@
+public enum SDKType {
+	None,
+	Qihoo,
+	Baidu,
+	WanDouJia
+}

@@ -1,0 +1,8 @@
+public enum SpawnType {
+	Coin,
+	TresureBox,
+	XueGao,
+	Bombs,
+	ObstaclesTrigger,
+	ObstaclesMotor
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+/// <summary>
+/// Playback settings for one animation clip, set in the inspector.
+/// </summary>
+[System.Serializable]
+public class animValue {
+	public float speed = 1;
+	public WrapMode wrapMode = WrapMode.Loop;
+}
