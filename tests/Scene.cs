@@ -61,3 +61,27 @@ public abstract class Scene
 		return new AnimationClip { name = name, length = length };
 	}
 }
+
+// Base of the tests of 002_part: the menu scene as the start builds it, after its first frame.
+public abstract class Menu : Scene
+{
+	protected LTUIInterface game;
+
+	protected Menu()
+	{
+		Master.gameState = Master.preGameState = GameState.None;
+		Master.showXiaobai = Master.showMonkey = true;
+		Scenes.BuildMenu();
+		Frames(1);
+		game = LTUIInterface.instance;
+	}
+
+	protected static GameObject Panel(string name)
+	{
+		return LTUIManager.instance.GetPanel(name);
+	}
+
+	protected int Coins { get { return game.GetPlayerCurrency(CurrencyType.Coin); } }
+	protected int Diamonds { get { return game.GetPlayerCurrency(CurrencyType.Diamond); } }
+	protected string Log { get { return log.ToString(); } }
+}

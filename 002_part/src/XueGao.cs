@@ -12,7 +12,7 @@ public class XueGao : MonoBehaviour {
 		if (MusicManager.instance != null) {
 			MusicManager.instance.PlayCoin ();
 		}
-		LTPanel panel = LTUIManager.instance != null ? LTUIManager.instance.GetPanel("GameRunPanel") : null;
+		GameObject panel = LTUIManager.instance != null ? LTUIManager.instance.GetPanel("GameRunPanel") : null;
 		if (panel != null) {
 			// DontRequireReceiver means no error is raised if the panel has no ShowGold50 handler.
 			panel.SendMessage("ShowGold50", gameObject, SendMessageOptions.DontRequireReceiver);

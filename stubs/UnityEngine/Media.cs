@@ -93,7 +93,7 @@ namespace UnityEngine
 		}
 
 		// The fade is not blended: the clip takes over at once.
-		public void CrossFade(string animation, float fadeLength) { Play(animation); }
+		public void CrossFade(string animation, float fadeLength = 0.3f) { Play(animation); }
 
 		public void Stop(string name) { Stop(this[name]); }
 

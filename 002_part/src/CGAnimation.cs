@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// The run's intro cutscene.
+/// </summary>
+public class CGAnimation : MonoBehaviour {
+	public void OverCG() {
+		gameObject.SetActive(false);
+		Master.gameState = GameState.Running;
+	}
+}

@@ -1,0 +1,4 @@
+public class ItemModel {
+	public int quantity;
+	public string itemName;
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+/// <summary>
+/// The rank panel: the player's nickname as the publisher's SDK holds it.
+/// </summary>
+public class RankUI : MonoBehaviour {
+	public UILabel nicknameLabel;
+
+	void GetGameRank() {
+		nicknameLabel.text = AldeniaManager.instance.aldeniaSDK.nickname;
+	}
+}

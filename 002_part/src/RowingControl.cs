@@ -1,0 +1,39 @@
+using UnityEngine;
+
+/// <summary>
+/// The run in the game scene: its figures, time and distance, which grow while the game runs.
+/// </summary>
+public class RowingControl : MonoBehaviour {
+	public static RowingControl instance;
+	public PlayerFlags playerFlags = new PlayerFlags();
+	public RowingBoatControl rowingBoatControl;
+	public CGAnimation cgAnimation;
+	// Distance covered each second of the run.
+	public float speed = 10;
+	private float runTime;
+
+	void Awake() {
+		instance = this;
+	}
+
+	void Update() {
+		if (Master.gameState == GameState.Running) {
+			runTime += Time.deltaTime;
+			playerFlags.runDistance += speed * Time.deltaTime;
+		}
+	}
+
+	public string GetPlayerRunTime() {
+		int seconds = Mathf.FloorToInt(runTime);
+		return (seconds / 60).ToString("00") + ":" + (seconds % 60).ToString("00");
+	}
+
+	public float GetPlayerRunScore() {
+		return playerFlags.runScore;
+	}
+
+	public void Resurrection() {
+		Time.timeScale = 1;
+		Master.gameState = GameState.Running;
+	}
+}

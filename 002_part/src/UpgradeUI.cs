@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// The upgrade panel for one role: its level, the upgrade button and the one-key max level button.
+/// </summary>
+public class UpgradeUI : MonoBehaviour {
+	public int roleId;
+	public UILabel levelLabel;
+
+	void Flush() {
+		levelLabel.text = "LV." + LTUIInterface.instance.GetRoleLevel(roleId);
+	}
+
+	void OnUpgrade() {
+		LTUIInterface.instance.PayUpgradeRole(roleId);
+	}
+
+	void OnMaxUpgrade() {
+		LTUIManager.instance.ShowPanel("OneKeyFullLevelPanel", 2000);
+		GameObject panel = LTUIManager.instance.GetPanel("OneKeyFullLevelPanel");
+		panel.GetComponent<UpgradeMaxUI>().roleId = roleId;
+		panel.SendMessage("Flush");
+	}
+}
