@@ -33,6 +33,8 @@ public class ShopTests : Menu
 
 		game.AddPlayerCurrency(CurrencyType.Diamond, 20);
 		Good(store, 9).Find("Button").SendMessage("OnClick");
+		Assert.Equal(0, game.GetPropNum(PropType.Shield));
+		store.BuyProp(Good(store, 9).gameObject);
 		Assert.Equal(4, game.GetPropNum(PropType.Shield));
 
 		store.OnClose();
