@@ -1,9 +1,7 @@
 using System.Collections;
 using UnityEngine;
 
-/// <summary>
-/// Loads the game scene's listed resources, one a frame, and reports the share loaded.
-/// </summary>
+// Loads the game scene's listed resources, one a frame, and reports the share loaded.
 public class AssetManager : MonoBehaviour {
 	public static AssetManager instance;
 	public string[] assetPaths;

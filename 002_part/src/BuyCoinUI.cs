@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The coin alert: confirming buys the coins for the shortfall that type names.
-/// </summary>
+// The coin alert: confirming buys the coins for the shortfall that type names.
 public class BuyCoinUI : MonoBehaviour {
 	// 0: short for an upgrade to level 2; 1: for unlocking role 3.
 	public static int type;

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The diamond alert: confirming buys the diamonds for the shortfall that type names.
-/// </summary>
+// The diamond alert: confirming buys the diamonds for the shortfall that type names.
 public class BuyDiamondUI : MonoBehaviour {
 	// 1: short for an unlock or an upgrade to level 4; 2: for an upgrade to level 5;
 	// 3 to 5: for a shark ride, a magnet or a shield, bought with the game paused.

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The run's intro cutscene.
-/// </summary>
+// The run's intro cutscene.
 public class CGAnimation : MonoBehaviour {
 	public void OverCG() {
 		gameObject.SetActive(false);

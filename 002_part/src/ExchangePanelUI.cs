@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The exchange panel: how many the player holds of each exchange item.
-/// </summary>
+// The exchange panel: how many the player holds of each exchange item.
 public class ExchangePanelUI : MonoBehaviour {
 	public static ExchangePanelUI instance;
 	public int[] itemIds = { 54, 55 };

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The run's HUD on GameRunPanel: health, props and the pickup animations.
-/// </summary>
+// The run's HUD on GameRunPanel: health, props and the pickup animations.
 public class GameRunUI : MonoBehaviour {
 	public UILabel healthLabel;
 	public UILabel boxLabel;

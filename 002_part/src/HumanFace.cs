@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Shows the eye and mouth textures chosen by EyeID and MouthID on the face's renderers.
-/// </summary>
+// Shows the eye and mouth textures chosen by EyeID and MouthID on the face's renderers.
 public class HumanFace : MonoBehaviour {
 	public Texture[] Eye;
 	public Texture[] Mouth;

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The role's greeting, played on its animation.
-/// </summary>
+// The role's greeting, played on its animation.
 public class HumanFaceAnim : MonoBehaviour {
 	public AnimationClip hello;
 

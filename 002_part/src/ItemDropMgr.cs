@@ -1,6 +1,4 @@
-/// <summary>
-/// Counts the debris boxes picked up.
-/// </summary>
+// Counts the debris boxes picked up.
 public class ItemDropMgr {
 	private static int boxCount;
 

@@ -1,11 +1,9 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// How many the player holds of each item, by id: the PropType and CurrencyType values, 54 and 55
-/// (the items that unlock roles 1 and 2) and 100 + roleId (an unlocked role). The counts are kept in
-/// PlayerPrefs, so they last across starts; the names come from Resources/Data/items.
-/// </summary>
+// How many the player holds of each item, by id: the PropType and CurrencyType values, 54 and 55
+// (the items that unlock roles 1 and 2) and 100 + roleId (an unlocked role). The counts are kept in
+// PlayerPrefs, so they last across starts; the names come from Resources/Data/items.
 public class ItemManager : MonoBehaviour {
 	public static ItemManager instance;
 	private Dictionary<int, string> itemNames = new Dictionary<int, string>();

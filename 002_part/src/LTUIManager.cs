@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The UI root. Its children are the panels, found by name whether shown or hidden.
-/// </summary>
+// The UI root. Its children are the panels, found by name whether shown or hidden.
 public class LTUIManager : MonoBehaviour {
 	public static LTUIManager instance;
 	private List<GameObject> shownPanels = new List<GameObject>();

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Holds the model prefabs and hands out new copies of them.
-/// </summary>
+// Holds the model prefabs and hands out new copies of them.
 public class LTUITest : MonoBehaviour {
 	public static LTUITest instance;
 	// One model for each role, by role id.

@@ -2,10 +2,8 @@ using System;
 using System.Security.Cryptography;
 using System.Text;
 
-/// <summary>
-/// Encodes saved records so that they are not plain text in PlayerPrefs: the bytes are mixed with the
-/// MD5 hash of a fixed key and written as Base64. Decode gives back what Encode took.
-/// </summary>
+// Encodes saved records so that they are not plain text in PlayerPrefs: the bytes are mixed with the
+// MD5 hash of a fixed key and written as Base64. Decode gives back what Encode took.
 public class MD5Code {
 	private static readonly byte[] key = MD5.HashData(Encoding.UTF8.GetBytes("MD5Code"));
 

@@ -1,6 +1,4 @@
-/// <summary>
-/// Game-wide state shared by the menus and the run.
-/// </summary>
+// Game-wide state shared by the menus and the run.
 public class Master {
 	public static GameState gameState = GameState.None;
 	// The state a purchase paused, given back when the purchase ends.

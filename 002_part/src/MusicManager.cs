@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Background music and sounds. Nothing plays while LTUIInterface.IsMute is set.
-/// </summary>
+// Background music and sounds. Nothing plays while LTUIInterface.IsMute is set.
 public class MusicManager : MonoBehaviour {
 	public static MusicManager instance;
 	public AudioSource bgmSource;

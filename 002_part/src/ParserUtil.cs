@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Reads the data tables under Resources/Data: one row a line, its fields split by tabs.
-/// </summary>
+// Reads the data tables under Resources/Data: one row a line, its fields split by tabs.
 public class ParserUtil {
 	public List<RoleModel> parserRoles() {
 		List<RoleModel> roles = new List<RoleModel>();

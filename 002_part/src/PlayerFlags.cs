@@ -1,9 +1,7 @@
 using System;
 
-/// <summary>
-/// The figures of one run. Coins and score are kept encoded, so that they cannot be found in memory
-/// by their value; the properties read and write them decoded.
-/// </summary>
+// The figures of one run. Coins and score are kept encoded, so that they cannot be found in memory
+// by their value; the properties read and write them decoded.
 public class PlayerFlags {
 	private const int key = 0x5A3C96E1;
 	public int _singleRoundCoin = key;

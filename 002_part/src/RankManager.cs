@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The run's score at death: submitted to the platform, with the best score kept.
-/// </summary>
+// The run's score at death: submitted to the platform, with the best score kept.
 public class RankManager : MonoBehaviour {
 	public static RankManager instance;
 

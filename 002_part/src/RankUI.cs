@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The rank panel: the player's nickname as the publisher's SDK holds it.
-/// </summary>
+// The rank panel: the player's nickname as the publisher's SDK holds it.
 public class RankUI : MonoBehaviour {
 	public UILabel nicknameLabel;
 

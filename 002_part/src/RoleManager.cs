@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// The selected role's bonuses in the run, read from the roles data that the role panel shows.
-/// </summary>
+// The selected role's bonuses in the run, read from the roles data that the role panel shows.
 public class RoleManager : MonoBehaviour {
 	public static RoleManager instance;
 	private List<RoleModel> roleModelList;

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The run in the game scene: its figures, time and distance, which grow while the game runs.
-/// </summary>
+// The run in the game scene: its figures, time and distance, which grow while the game runs.
 public class RowingControl : MonoBehaviour {
 	public static RowingControl instance;
 	public PlayerFlags playerFlags = new PlayerFlags();

@@ -1,9 +1,7 @@
 using UnityEngine;
 
-/// <summary>
-/// The platform SDK the game reports to. This base is the default for a platform with no SDK of its
-/// own: it only logs what it is told, and quits the application on ExitGame.
-/// </summary>
+// The platform SDK the game reports to. This base is the default for a platform with no SDK of its
+// own: it only logs what it is told, and quits the application on ExitGame.
 public class SDKInstance {
 	protected AndroidJavaClass mJavaClass;
 

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The run's boat and crew, built for the selected role's level as the start scene builds them.
-/// </summary>
+// The run's boat and crew, built for the selected role's level as the start scene builds them.
 public class ShipControl : MonoBehaviour {
 	public StartSceneCtrl boatBuilder;
 

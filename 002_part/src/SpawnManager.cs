@@ -1,9 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// Pools the objects the spawners place, one pool for each SpawnType.
-/// </summary>
+// Pools the objects the spawners place, one pool for each SpawnType.
 public class SpawnManager : MonoBehaviour {
 	public static SpawnManager instance;
 	// One prefab for each SpawnType, in the order of the enum.
@@ -16,9 +14,7 @@ public class SpawnManager : MonoBehaviour {
 		instance = this;
 	}
 
-	/// <summary>
-	/// Hands out an inactive object of that type, made from its prefab when the pool is empty.
-	/// </summary>
+	// Hands out an inactive object of that type, made from its prefab when the pool is empty.
 	public GameObject GetSpawnObject(SpawnType type)
 	{
 		if (pools.ContainsKey(type) && pools[type].Count > 0)

@@ -1,10 +1,8 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-/// <summary>
-/// A path through the positions of this object's children, in child order, covered in Duration
-/// seconds at an even pace per segment.
-/// </summary>
+// A path through the positions of this object's children, in child order, covered in Duration
+// seconds at an even pace per segment.
 public class SplineController : MonoBehaviour {
 	public float Duration = 10;
 	private List<Vector3> points = new List<Vector3>();

@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// The upgrade panel for one role: its level, the upgrade button and the one-key max level button.
-/// </summary>
+// The upgrade panel for one role: its level, the upgrade button and the one-key max level button.
 public class UpgradeUI : MonoBehaviour {
 	public int roleId;
 	public UILabel levelLabel;

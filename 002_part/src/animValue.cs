@@ -1,8 +1,6 @@
 using UnityEngine;
 
-/// <summary>
-/// Playback settings for one animation clip, set in the inspector.
-/// </summary>
+// Playback settings for one animation clip, set in the inspector.
 [System.Serializable]
 public class animValue {
 	public float speed = 1;
