@@ -56,8 +56,8 @@ public class SevenDayRewardUI : MonoBehaviour
 
     private void getLoginDay()
     {
-        // The default "-1_0_0" never matches a real day, so first launch becomes day 1 unclaimed.
         isGet = true;
+        // The default "-1_0_0" never matches a real day, so first launch becomes day 1 unclaimed.
         string loginStr = MD5Code.Decode(PlayerPrefs.GetString("loginDay", MD5Code.Encode("-1_0_0")));
         string[] arr = loginStr.Split("_"[0]);
         loginDay = int.Parse(arr[1]);
