@@ -39,7 +39,7 @@ public class WaterPartTests : Scene
 	{
 		WaterWave w = new GameObject("w").AddComponent<WaterWave>();
 		w.GetCurve();
-		Assert.Equal(4, w.WaterClip.keys.Length);
+		Assert.Equal(0.284f, w.WaterClip.Evaluate(0.4f), 3);
 		Assert.Equal(0.5f, w.WaterClip.Evaluate(0.25f), 4);
 		Assert.Equal(-0.5f, w.WaterClip.Evaluate(0.75f), 4);
 		Assert.Equal(w.WaterClip.Evaluate(0.6f), w.WaterClip.Evaluate(1.4f), 4);

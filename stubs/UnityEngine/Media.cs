@@ -21,7 +21,6 @@ namespace UnityEngine
 		public WrapMode preWrapMode, postWrapMode;
 
 		public AnimationCurve(params Keyframe[] keys) { keyList = keys.OrderBy(k => k.time).ToList(); }
-		public Keyframe[] keys { get { return keyList.ToArray(); } }
 		public void RemoveKey(int index) { keyList.RemoveAt(index); }
 
 		public float Evaluate(float time)
