@@ -47,7 +47,7 @@ public class SpawnTests : Scene
 	public void MoveObjectSpawnStoresItsChildrenAndSpawnsThemWithTheirMotors()
 	{
 		GameObject fan = Child("fan", Inactive("prefabs").transform);
-		fan.AddComponent<ObstaclesMotor>();
+		fan.AddComponent<ObstaclesMotor>().child = Child("blade", fan.transform).transform;
 		Pool(SpawnType.ObstaclesMotor, fan);
 		MoveObjectSpawn spawn = new GameObject("spawn").AddComponent<MoveObjectSpawn>();
 		spawn.type = SpawnType.ObstaclesMotor;
@@ -75,5 +75,9 @@ public class SpawnTests : Scene
 		Assert.Equal(new Vector3(0, 0, -5), second.PointB);
 		Assert.Equal(0.5f, second.MinDis);
 		Assert.Equal(new Vector3(0, 0, 2), first.PointA);
+		Near(new Vector3(0, 0, 3.94f), first.child.position);
+		Assert.Equal(Vector3.zero, second.child.position);
+		Frames(1);
+		Near(new Vector3(0, 0, -0.14f), second.child.position);
 	}
 }

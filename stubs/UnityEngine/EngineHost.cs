@@ -100,9 +100,10 @@ namespace UnityEngine
 			keysDown.Clear();
 		}
 
+		// A behaviour that became active during the frame waits for its Start on the next one.
 		static void Each(string method)
 		{
-			foreach (MonoBehaviour mb in Live()) if (IsLive(mb)) Call(mb, method, null, false);
+			foreach (MonoBehaviour mb in Live()) if (mb.started && IsLive(mb)) Call(mb, method, null, false);
 		}
 
 		static List<T> Active<T>()
