@@ -94,13 +94,10 @@ public class ShopTests : Menu
 	{
 		LTUIManager.instance.ShowPanel("GameRunPanel");
 		Master.gameState = GameState.Running;
-		game.AddPlayerCurrency(CurrencyType.Diamond, 40);
+		game.AddPlayerCurrency(CurrencyType.Diamond, 20);
 		game.PayBuyProp(PropType.Magnet);
 		Assert.Equal(3, game.GetPropNum(PropType.Magnet));
 		Assert.Contains("SDK buy: 吸铁石 x4 for 20 钻石", Log);
-		game.PayBuyProp(PropType.StartRideShark);
-		Assert.Equal(1, game.GetPropNum(PropType.StartRideShark));
-		Assert.Equal(0, Diamonds);
 
 		game.PayBuyProp(PropType.Shield);
 		Assert.Equal(GameState.Pause, Master.gameState);
@@ -110,10 +107,11 @@ public class ShopTests : Menu
 		Assert.Equal(GameState.Running, Master.gameState);
 		Assert.False(Panel("BuyDiamondAlertView").activeSelf);
 
-		game.PayBuyProp(PropType.Shield);
+		game.PayBuyProp(PropType.StartRideShark);
 		game.OnPaymentSuccess(ChargeID.Diamond20);
 		Assert.Equal(GameState.Running, Master.gameState);
-		Assert.Equal(20, Diamonds);
+		Assert.Equal(0, Diamonds);
+		Assert.Equal(1, game.GetPropNum(PropType.StartRideShark));
 	}
 
 	[Fact]
@@ -172,7 +170,7 @@ public class ShopTests : Menu
 		Assert.False(game.IsDoubleCoin);
 
 		game.OnPaymentSuccess(ChargeID.DoubleCoin);
-		Assert.Equal(0, Coins);
+		Assert.Equal(0, Coins + game.GetPropNum(PropType.DoubleCoin));
 		Assert.True(game.IsDoubleCoin);
 	}
 

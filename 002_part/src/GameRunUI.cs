@@ -12,8 +12,17 @@ public class GameRunUI : MonoBehaviour {
 		healthLabel.text = health.ToString();
 	}
 
+	// Uses a prop the player holds; holding none, buys it, which sends UseProp again once bought.
+	// Double coin is no counted prop: its payment has already turned on the run's double coin.
 	void UseProp(PropType type) {
-		LTUIInterface.instance.UseProp(type);
+		if (type == PropType.DoubleCoin) {
+			return;
+		}
+		if (LTUIInterface.instance.GetPropNum(type) > 0) {
+			LTUIInterface.instance.UseProp(type);
+		} else {
+			LTUIInterface.instance.PayBuyProp(type);
+		}
 	}
 
 	void PlayBoxAni() {
