@@ -38,7 +38,8 @@ public static class Scenes
 		for (int i = 0; i < 5; i++) models.boatModels[i] = Model("Boat" + (i + 1), prefabs, new[] { "row" }, "pos1", "pos2", "pos3");
 
 		Transform root = new GameObject("UIRoot").AddComponent<LTUIManager>().transform;
-		foreach (string name in new[] { "MainPanel", "LockRoleAlertView", "LoadGameScenePanel", "GameOverPanel" }) Inactive(name, root);
+		foreach (string name in new[] { "MainPanel", "LoadGameScenePanel", "GameOverPanel" }) Inactive(name, root);
+		Inactive("LockRoleAlertView", root).AddComponent<LockRoleUI>();
 		Panel(root, "AlertTip", "text: UILabel");
 
 		GameObject roles = Panel(root, "RolesPanel", "Hearts/1, Hearts/2, Hearts/3, Hearts/4, Hearts/5, nodes/1, nodes/2, nodes/3, nodes/4, nodes/5, payInfo/Info1/icon, payInfo/Info2/icon: UISprite;"

@@ -124,6 +124,15 @@ public class MenuTests : Menu
 		EngineHost.PressKey(KeyCode.D);
 		Frames(1);
 		Assert.Equal(0, roles.curRoleId);
+		Panel("UpgradePanel").SendMessage("OnClose");
+		EngineHost.PressKey(KeyCode.D);
+		Frames(1);
+		Assert.Equal(1, roles.curRoleId);
+		roles.SendMessage("StartGame");
+		Panel("LockRoleAlertView").SendMessage("OnClose");
+		EngineHost.PressKey(KeyCode.D);
+		Frames(1);
+		Assert.Equal(2, roles.curRoleId);
 	}
 
 	[Fact]

@@ -13,6 +13,10 @@ public class UpgradeUI : MonoBehaviour {
 		LTUIInterface.instance.PayUpgradeRole(roleId);
 	}
 
+	void OnClose() {
+		LTUIManager.instance.HidePanel("UpgradePanel", false);
+	}
+
 	void OnMaxUpgrade() {
 		LTUIManager.instance.ShowPanel("OneKeyFullLevelPanel", 2000);
 		GameObject panel = LTUIManager.instance.GetPanel("OneKeyFullLevelPanel");
