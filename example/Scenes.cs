@@ -38,7 +38,8 @@ public static class Scenes
 		for (int i = 0; i < 5; i++) models.boatModels[i] = Model("Boat" + (i + 1), prefabs, new[] { "row" }, "pos1", "pos2", "pos3");
 
 		Transform root = new GameObject("UIRoot").AddComponent<LTUIManager>().transform;
-		foreach (string name in new[] { "MainPanel", "LoadGameScenePanel", "GameOverPanel" }) Inactive(name, root);
+		foreach (string name in new[] { "MainPanel", "GameOverPanel" }) Inactive(name, root);
+		Panel(root, "LoadGameScenePanel", "progress: UILabel").AddComponent<LoadGameSceneUI>().progressLabel = Label(Find(root.gameObject, "LoadGameScenePanel"), "progress");
 		Inactive("LockRoleAlertView", root).AddComponent<LockRoleUI>();
 		Panel(root, "AlertTip", "text: UILabel");
 

@@ -37,6 +37,12 @@ public class RunTests : Menu
 		int boxes = game.GetPlayerDebris();
 		ItemDropMgr.AddBox();
 		Assert.Equal(boxes + 1, game.GetPlayerDebris());
+
+		game.IsDoubleCoin = true;
+		Scenes.BuildGame();
+		Assert.Equal(0, game.GetPlayerSingleRoundCurrency());
+		game.AddPlayerSingleRoundCurrency(CurrencyType.Coin, 3);
+		Assert.Equal(6, game.GetPlayerSingleRoundCurrency());
 	}
 
 	[Fact]
@@ -51,7 +57,12 @@ public class RunTests : Menu
 		Assert.Equal(0.8f, game.GetLevelLoadProgress(), 3);
 		Frames(1);
 		Assert.Equal(1, game.GetLevelLoadProgress(), 3);
-		Assert.True(RowingControl.instance);
+		Frames(1);
+		Assert.False(Panel("LoadGameScenePanel").activeSelf);
+		Assert.Equal("100%", Panel("LoadGameScenePanel").GetComponent<LoadGameSceneUI>().progressLabel.text);
+		Frames(50);
+		Assert.True(Panel("GameRunPanel").activeSelf && !RowingControl.instance.cgAnimation.gameObject.activeSelf);
+		Assert.Equal(GameState.Running, Master.gameState);
 	}
 
 	[Fact]

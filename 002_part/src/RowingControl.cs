@@ -3,7 +3,9 @@ using UnityEngine;
 // The run in the game scene: its figures, time and distance, which grow while the game runs.
 public class RowingControl : MonoBehaviour {
 	public static RowingControl instance;
-	public PlayerFlags playerFlags = new PlayerFlags();
+	// One PlayerFlags for the game, as LTUIInterface keeps the first it reads; each run starts it anew.
+	private static PlayerFlags flags = new PlayerFlags();
+	public PlayerFlags playerFlags = flags;
 	public RowingBoatControl rowingBoatControl;
 	public CGAnimation cgAnimation;
 	// Distance covered each second of the run.
@@ -12,6 +14,10 @@ public class RowingControl : MonoBehaviour {
 
 	void Awake() {
 		instance = this;
+		playerFlags.singleRoundCoin = 0;
+		playerFlags.runScore = 0;
+		playerFlags.runDistance = 0;
+		playerFlags.IsDoubleCoin = LTUIInterface.instance.IsDoubleCoin;
 	}
 
 	void Update() {

@@ -77,6 +77,7 @@ namespace UnityEngine
 		}
 
 		public WrapMode wrapMode { set { foreach (AnimationState s in states) s.wrapMode = value; } }
+		public bool isPlaying { get { return states.Any(s => s.enabled); } }
 
 		public bool Play(string animation)
 		{
