@@ -63,6 +63,18 @@ public class RunTests : Menu
 		Frames(50);
 		Assert.True(Panel("GameRunPanel").activeSelf && !RowingControl.instance.cgAnimation.gameObject.activeSelf);
 		Assert.Equal(GameState.Running, Master.gameState);
+
+		game.GotoMenuScene();
+		Frames(4);
+		Assert.True(RowingControl.instance == null);
+		game.GotoGameScene();
+		Frames(5);
+		Assert.True(Panel("LoadGameScenePanel").activeSelf);
+		Frames(51);
+		PlayerFlags flags = RowingControl.instance.playerFlags;
+		float start = flags.runDistance;
+		Frames(50);
+		Assert.Equal(start + 10, flags.runDistance, 2);
 	}
 
 	[Fact]

@@ -25,6 +25,8 @@ namespace UnityEngine
 		internal static List<AsyncOperation> loading = new List<AsyncOperation>();
 		static List<KeyValuePair<Object, double>> doomed = new List<KeyValuePair<Object, double>>();
 		static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
+		// The objects that were there before the first level was built; they stay across loads.
+		static HashSet<GameObject> kept;
 
 		// Builds the objects of a scene index when Application.LoadLevelAsync has loaded it.
 		public static Action<int> SceneBuilder;
@@ -61,6 +63,7 @@ namespace UnityEngine
 			loading.Clear();
 			doomed.Clear();
 			touching.Clear();
+			kept = null;
 			SceneBuilder = null;
 			Random.generator = new System.Random(0);
 			Resources.Clear();
@@ -81,6 +84,8 @@ namespace UnityEngine
 				op.progress = Math.Min(1, op.progress + 0.25f);
 				if (op.progress < 1) continue;
 				loading.Remove(op);
+				if (kept == null) kept = new HashSet<GameObject>(scene, ReferenceEqualityComparer.Instance);
+				else foreach (GameObject g in scene.ToArray()) if (g.transform.parent == null && !kept.Contains(g)) DestroyNow(g);
 				if (SceneBuilder != null) SceneBuilder(op.level);
 				op.isDone = true;
 			}
