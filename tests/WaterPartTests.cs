@@ -81,11 +81,11 @@ public class WaterPartTests : Scene
 		Assert.False(b.Enabled);
 
 		b.Root = null;
-		b.Root2 = b.transform;
-		go.transform.rotation = Quaternion.LookRotation(new Vector3(0, -1, 1));
+		b.Root2 = new GameObject("root2").transform;
+		b.Root2.rotation = Quaternion.LookRotation(new Vector3(0, -1, 1));
 		Frames(1);
 		Assert.True(b.Enabled);
-		go.transform.rotation = Quaternion.identity;
+		b.Root2.rotation = Quaternion.identity;
 		Frames(1);
 		Assert.False(b.Enabled);
 	}
@@ -270,7 +270,7 @@ public class WaterPartTests : Scene
 	{
 		Frames(1);
 		GameObject water = Inactive("water");
-		Mesh mesh = new Mesh { vertices = new[] { Vector3.zero, new Vector3(1, 0, 0) }, uv = new[] { new Vector2(0, 0), new Vector2(0, 0.5f) } };
+		Mesh mesh = new Mesh { vertices = new[] { Vector3.zero, new Vector3(1, 0, 0) }, uv = new[] { new Vector2(0, 0), new Vector2(0, 0.5f) }, colors = new[] { new Color(1, 1, 1, 1), new Color(1, 1, 1, 0.5f) } };
 		water.AddComponent<MeshFilter>().sharedMesh = mesh;
 		Wave wave = water.AddComponent<Wave>();
 		wave.Enabled = true;
@@ -281,10 +281,11 @@ public class WaterPartTests : Scene
 		GameObject control = Inactive("Control");
 		Wave_Curve c = control.AddComponent<Wave_Curve>();
 		c.Curve1 = c.Curve2 = c.Curve3 = c.Curve_H = Sine();
+		c.IfVc = true;
 		control.SetActive(true);
 		Frames(4);
 		float t = wave.wavetime;
-		float expected = c.Curve1.Evaluate(t * 1.5f + 0.5f) * c.Curve2.Evaluate(t * 0.75f + 0.5f) + c.Curve3.Evaluate(t * 0.15f + 0.15f) + c.Curve_H.Evaluate(1 + t * 0.2f);
+		float expected = (c.Curve1.Evaluate(t * 1.5f + 0.5f) * c.Curve2.Evaluate(t * 0.75f + 0.5f) + c.Curve3.Evaluate(t * 0.15f + 0.15f) + c.Curve_H.Evaluate(1 + t * 0.2f)) * 0.5f;
 		Assert.Equal(Time.frameCount - 1, Mathf.FloorToInt(t * 50 + 0.5f));
 		Assert.Equal(expected, mesh.vertices[1].y, 4);
 

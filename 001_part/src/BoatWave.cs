@@ -59,7 +59,7 @@ public class BoatWave : MonoBehaviour {
 			Enabled =(Root.localPosition.y==0?true:false);
 
 		if(Root2)
-			Enabled =(Self.rotation.eulerAngles.x<=10||Self.rotation.eulerAngles.x>=90?false:true );
+			Enabled =(Root2.rotation.eulerAngles.x<=10||Root2.rotation.eulerAngles.x>=90?false:true );
 
 
 		

@@ -83,6 +83,8 @@ public float wavetime;
 	   		GameObject temp = GameObject.Find("Control");
 			if(temp)
 			wave_Curve = temp.GetComponent(typeof(Wave_Curve)) as Wave_Curve;
+			if(wave_Curve&&wave_Curve.IfVc)
+				colors =mesh.colors;
 		}
 		}
 
