@@ -49,8 +49,8 @@ public class ShopTests : Menu
 		store.NextBtnClick();
 		Assert.Equal(1, store.curColumnId);
 		Frames(60);
-		Assert.Equal(-650, store.DragPanel.localPosition.x, 1);
-		Assert.Equal(650, store.DragPanel.GetComponent<UIPanel>().clipOffset.x, 1);
+		Assert.Equal(-660, store.DragPanel.localPosition.x, 1);
+		Assert.Equal(660, store.DragPanel.GetComponent<UIPanel>().clipOffset.x, 1);
 		store.PreBtnClick();
 		store.PreBtnClick();
 		Assert.Equal(0, store.curColumnId);

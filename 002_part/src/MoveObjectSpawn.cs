@@ -80,8 +80,9 @@ public class MoveObjectSpawn : MonoBehaviour {
     {
         if (SpawnManager.instance != null && objects != null)
         {
-            // Returns every slot to the pool, one per frame. A slot the spawn coroutine has not
-            // reached yet is still null when handed back.
+            // Stops the spawn, then returns every slot to the pool, one per frame. A slot the spawn
+            // had not reached yet is still null when handed back.
+            StopAllCoroutines();
             StartCoroutine("DestroySpawnCoroutine");
         }
     }

@@ -53,6 +53,7 @@ public class ObjectSpawn : MonoBehaviour {
     {
         if (SpawnManager.instance != null && objects != null)
         {
+            StopAllCoroutines();
             StartCoroutine("DestroySpawnCoroutine");
         }
     }

@@ -18,7 +18,7 @@ public class StoreUI: MonoBehaviour {
 	/// Horizontal distance between page targets. It should match the rendered width of one page, or
 	/// the snap position drifts away from the page edges.
 	/// </summary>
-	float iconwidth=650;
+	float iconwidth=660;
 	int width=220;
 	int height=460;
 
@@ -53,9 +53,9 @@ public class StoreUI: MonoBehaviour {
 
 	void Start () {
 		upPos.localPosition = new Vector3 (-250, 210, 0);
-		// Integer division plus one. For example, 11 items gives 11/6+1 = 2 pages, and 12 items
-		// gives 3, where the third page is empty.
-		ColumnNum = infos.Length / 6 + 1;
+		// Six items a page, rounded up. For example, 11 items gives 10/6+1 = 2 pages, and 12 items
+		// gives 2 as well.
+		ColumnNum = (infos.Length - 1) / 6 + 1;
 		OnInitStoreUI ();
 	}
 	
@@ -237,7 +237,7 @@ public class StoreUI: MonoBehaviour {
 			id=0;
 		}else{
 			// Rounds the drag offset to the nearest page. For example, x=-1000 gives
-			// floor(-675/650) = -2, so page 2.
+			// floor(-670/660) = -2, so page 2.
 			id=Mathf.Abs(Mathf.FloorToInt((DragPanel.localPosition.x+iconwidth*0.5f)/iconwidth));
 		}
 		// Clamps to the last page. Negative positions were already forced to page 0 above.

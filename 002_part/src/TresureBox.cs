@@ -36,7 +36,7 @@ public class TresureBox : MonoBehaviour
 	{
 		// Disabled while off screen (OnBecameInvisible), so spin and bob run only while the box
 		// can be seen.
-		Self.Rotate(Self.forward * Time.deltaTime * Speed);
+		Self.Rotate(Vector3.forward * Time.deltaTime * Speed);
         // Adding world x+z to time gives each box its own phase, so neighbouring boxes bob out of
         // step. The curve output is scaled by 0.3 and offset from the Y saved in Init, so Init
         // must run before the first Update.
