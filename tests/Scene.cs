@@ -62,7 +62,7 @@ public abstract class Scene
 	}
 }
 
-// Base of the tests of 002_part: the menu scene as the start builds it, after its first frame.
+// Base of the tests of the menus, shop and run: the menu scene as the start builds it, after its first frame.
 public abstract class Menu : Scene
 {
 	protected LTUIInterface game;
