@@ -29,7 +29,7 @@ public class Bombs : MonoBehaviour {
 			// The explosion spawns on the next Update after a touch, then the bomb hides itself.
 			if(HasHit&&BombTemp)
 			{
-					GameObject go = Instantiate(BombTemp,Self.position,Quaternion.identity) as GameObject;
+					Instantiate(BombTemp,Self.position,Quaternion.identity);
 							gameObject.active =false;
 					HasHit=false;
 				}

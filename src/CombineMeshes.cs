@@ -11,8 +11,8 @@ void  Awake (){
 	Quaternion oldRot = transform.rotation;
 	transform.position = transform.TransformPoint(Vector3.zero);
     // get all meshfilters from child objects.
-	MeshFilter[] meshFilters = GetComponentsInChildren<MeshFilter>() as MeshFilter[];
-	MeshRenderer[] meshRenderers = GetComponentsInChildren<MeshRenderer>() as MeshRenderer[];
+	MeshFilter[] meshFilters = GetComponentsInChildren<MeshFilter>();
+	MeshRenderer[] meshRenderers = GetComponentsInChildren<MeshRenderer>();
 	
 	
     // fill an array of CombineInstances and store the old positions.
@@ -43,7 +43,7 @@ void  Awake (){
 	}
 	[ContextMenu("GetChildMaterial")]
 	 public void  GetChildMaterial (){
-	MeshRenderer[] meshRenderers = GetComponentsInChildren<MeshRenderer>() as MeshRenderer[];
+	MeshRenderer[] meshRenderers = GetComponentsInChildren<MeshRenderer>();
 	MeshRenderer makerenderer = (MeshRenderer)transform.GetComponent(typeof(MeshRenderer));
 	
 	// Uses the first child's material, since the merged mesh has one submesh.

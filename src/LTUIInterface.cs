@@ -126,7 +126,7 @@ public class LTUIInterface : MonoBehaviour
 	
 	//解密后得到的成绩
 	public int GetPlayerRunScore () {
-		return Mathf.FloorToInt((float)RowingControl.instance.GetPlayerRunScore());
+		return Mathf.FloorToInt(RowingControl.instance.GetPlayerRunScore());
 	}
 	
 	//跑动中增加了多少成绩
