@@ -185,9 +185,9 @@ public class LTUIInterface : MonoBehaviour
 		// No cap is checked here; callers keep the level at or below GetRoleMaxLevel.
 		PlayerPrefs.SetInt("RoleLevel" + roleId, GetRoleLevel(roleId) + 1);
 		
-		GameObject qualityPanel = LTUIManager.instance.GetPanel("UpgradePanel");
-		if(qualityPanel != null && qualityPanel.activeSelf) {
-			qualityPanel.SendMessage("Flush");
+		GameObject upgradePanel = LTUIManager.instance.GetPanel("UpgradePanel");
+		if(upgradePanel != null && upgradePanel.activeSelf) {
+			upgradePanel.SendMessage("Flush");
 		}
 		
 		if(RowingControl.instance != null) {
@@ -505,11 +505,11 @@ public class LTUIInterface : MonoBehaviour
 	public void PayUpgradeRole (int roleId)
 	{
 		upgradeRoleId = roleId;
-		int rundRoleLevel = GetRoleLevel (roleId);
+		int roleLevel = GetRoleLevel (roleId);
 		// Each level step has its own price and currency: 1 to 2 costs 1000 coins, 2 to 3 is a
 		// paid product only, 3 to 4 costs 60 diamonds, 4 to 5 costs 120 diamonds. Level 5 and
 		// above match no case and do nothing.
-		switch (rundRoleLevel) {
+		switch (roleLevel) {
 		case 1:
 			//扣1000金币，升到2级
 			if (CostCurrency (CurrencyType.Coin, 1000)) {

@@ -46,9 +46,9 @@ public class ResurrectUI : MonoBehaviour
         // Stops any earlier pulse so two buttons never animate at once. This also stops
         // ShowAniScore if it is still running.
         StopAllCoroutines();
-        if(getPlayCount>0 && getPlayCount<=3){
+        if(playCount>0 && playCount<=3){
             StartCoroutine("ShowGuideButton", resurrentGroup);
-        }else if(getPlayCount > 3){
+        }else if(playCount > 3){
             if(_lev<5){
                 // The int overload excludes the upper bound, so this returns only 0 or 1.
                 int flagLevel = Random.Range(0,2);
@@ -61,7 +61,7 @@ public class ResurrectUI : MonoBehaviour
                 StartCoroutine("ShowGuideButton", resurrentGroup);
             }
         }
-        getPlayCount++;
+        playCount++;
     }
     
     /// <summary>
@@ -147,7 +147,7 @@ public class ResurrectUI : MonoBehaviour
     /// <summary>
     /// Persisted in PlayerPrefs, so the count survives restarts.
     /// </summary>
-    int getPlayCount{
+    int playCount{
         get{
             return PlayerPrefs.GetInt("PlayGameCount_reg", 0);
         }

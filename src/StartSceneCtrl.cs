@@ -23,14 +23,14 @@ public class StartSceneCtrl : MonoBehaviour
         
         // Falls back to the children when the root has no face animation component. The hello
         // plays only if one is found.
-        HumanFaceAnim mapGetor = (HumanFaceAnim)player1.GetComponent(typeof(HumanFaceAnim));
-        if (mapGetor == null)
+        HumanFaceAnim faceAnim = (HumanFaceAnim)player1.GetComponent(typeof(HumanFaceAnim));
+        if (faceAnim == null)
         {
-            mapGetor = player1.GetComponentInChildren<HumanFaceAnim>();
+            faceAnim = player1.GetComponentInChildren<HumanFaceAnim>();
         }
-        if (mapGetor != null)
+        if (faceAnim != null)
         {
-            mapGetor.PlayHello();
+            faceAnim.PlayHello();
         }
 
     }

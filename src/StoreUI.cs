@@ -3,7 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 /// <summary>
 /// Paged shop grid. Each page (column) holds six items in a three-by-two block, and the drag panel
-/// scrolls by iconwidth per page.
+/// scrolls by pageWidth per page.
 /// </summary>
 public class StoreUI: MonoBehaviour {
 	public Transform DragPanel;
@@ -18,7 +18,7 @@ public class StoreUI: MonoBehaviour {
 	/// Horizontal distance between page targets. It should match the rendered width of one page, or
 	/// the snap position drifts away from the page edges.
 	/// </summary>
-	float iconwidth=660;
+	float pageWidth=660;
 	int width=220;
 	int height=460;
 
@@ -97,11 +97,11 @@ public class StoreUI: MonoBehaviour {
 	}
 	
 	private void UpdateGoods(){
-		Debug.Log("target"+(-iconwidth*curColumnId));
+		Debug.Log("target"+(-pageWidth*curColumnId));
 		// Stops any pending spring callbacks before setting a new target, so two snaps do not
 		// compete.
 		DragPanel.GetComponent<SpringPanel>().CancelInvoke();
-		DragPanel.GetComponent<SpringPanel>().target=new Vector3(-iconwidth*curColumnId,0,0);
+		DragPanel.GetComponent<SpringPanel>().target=new Vector3(-pageWidth*curColumnId,0,0);
 		DragPanel.GetComponent<SpringPanel>().enabled=true;
 		
 	}
@@ -238,7 +238,7 @@ public class StoreUI: MonoBehaviour {
 		}else{
 			// Rounds the drag offset to the nearest page. For example, x=-1000 gives
 			// floor(-670/660) = -2, so page 2.
-			id=Mathf.Abs(Mathf.FloorToInt((DragPanel.localPosition.x+iconwidth*0.5f)/iconwidth));
+			id=Mathf.Abs(Mathf.FloorToInt((DragPanel.localPosition.x+pageWidth*0.5f)/pageWidth));
 		}
 		// Clamps to the last page. Negative positions were already forced to page 0 above.
 		id=id>ColumnNum-1?ColumnNum-1:id;
@@ -260,7 +260,7 @@ public class StoreUI: MonoBehaviour {
 			curColumnId=curBoxId;
 		}
 		DragPanel.GetComponent<SpringPanel>().CancelInvoke();
-		DragPanel.GetComponent<SpringPanel>().target=new Vector3(-iconwidth*curColumnId,0,0);
+		DragPanel.GetComponent<SpringPanel>().target=new Vector3(-pageWidth*curColumnId,0,0);
 		DragPanel.GetComponent<SpringPanel>().enabled=true;
 		
 	}

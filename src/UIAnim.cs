@@ -13,12 +13,12 @@ public class UIAnim : MonoBehaviour {
 	public int PlayID = 0;
 	
 	Animation Self;
-	HumanFace huamnFace;
+	HumanFace humanFace;
 	public int Idle2EyeID=6;
 	public int Idle2MouthID=4;
 	void Start () {
 		Self = animation;
-		huamnFace=gameObject.GetComponent<HumanFace>();
+		humanFace=gameObject.GetComponent<HumanFace>();
 		
 		Self[idle_01.name].speed =idle_01_value.speed;
 		Self[idle_01.name].wrapMode = idle_01_value.wrapMode;
@@ -38,17 +38,17 @@ public class UIAnim : MonoBehaviour {
 				PlayID=2;
 			if(Time.time%3f<=0.01f)
 			{
-				huamnFace.EyeID=Random.Range(0,huamnFace.Eye.Length);
-				huamnFace.MouthID=Random.Range(0,huamnFace.Mouth.Length);
+				humanFace.EyeID=Random.Range(0,humanFace.Eye.Length);
+				humanFace.MouthID=Random.Range(0,humanFace.Mouth.Length);
 			}
 			// Eye 6 and mouth 4 are kept for the idle_02 pose, so the random pick maps them to 1.
-			if(huamnFace.EyeID==6) 
+			if(humanFace.EyeID==6) 
 			{
-				huamnFace.EyeID=1;
+				humanFace.EyeID=1;
 			}
-			if(huamnFace.MouthID==4) 
+			if(humanFace.MouthID==4) 
 			{
-				huamnFace.MouthID=1;
+				humanFace.MouthID=1;
 			}
 			
 			
@@ -59,8 +59,8 @@ public class UIAnim : MonoBehaviour {
 		if(PlayID==2)
 		{
 			Self.CrossFade(idle_02.name,0.3f);
-			huamnFace.EyeID=Idle2EyeID;
-			huamnFace.MouthID=Idle2MouthID;
+			humanFace.EyeID=Idle2EyeID;
+			humanFace.MouthID=Idle2MouthID;
 		}
 		// Checked on every frame whatever PlayID is, so finishing idle_02 always returns to
 		// idle_01.
