@@ -336,7 +336,7 @@ public class LTUIInterface : MonoBehaviour
 		// About one call in three picks a random role from 1 to 4; Random.Range with ints excludes
 		// the upper bound, so role 0 is never picked here.
 		if(UnityEngine.Random.Range(0, 3) == 1) {
-			SelectRole(UnityEngine.Random.Range (1, 5));
+			SelectRole(UnityEngine.Random.Range (1, GetRolesNum ()));
 		}
 		
 		// timeScale may have been left at 0 by a pause or death; resetting it keeps the loading

@@ -49,7 +49,7 @@ public class ResurrectUI : MonoBehaviour
         if(playCount>0 && playCount<=3){
             StartCoroutine("ShowGuideButton", resurrentGroup);
         }else if(playCount > 3){
-            if(_lev<5){
+            if(_lev<LTUIInterface.instance.GetRoleMaxLevel()){
                 // The int overload excludes the upper bound, so this returns only 0 or 1.
                 int flagLevel = Random.Range(0,2);
                 if(flagLevel == 0){
@@ -130,11 +130,11 @@ public class ResurrectUI : MonoBehaviour
         int roleId = LTUIInterface.instance.GetSelectedRoleId();
         bool roleIsUnLock = LTUIInterface.instance.IsRoleUnlock(roleId);
         int level = LTUIInterface.instance.GetRoleLevel(roleId);
-        if(level < 5){
+        if(level < LTUIInterface.instance.GetRoleMaxLevel()){
             // Shows how many levels remain to the cap of 5. For example, level 3 shows "2".
-            upgradeNumObj.transform.FindChild("num").GetComponent<UILabel>().text = (5 - level).ToString();
+            upgradeNumObj.transform.FindChild("num").GetComponent<UILabel>().text = (LTUIInterface.instance.GetRoleMaxLevel() - level).ToString();
         }
-        upgradeNumObj.SetActiveRecursively(roleIsUnLock && level < 5);
+        upgradeNumObj.SetActiveRecursively(roleIsUnLock && level < LTUIInterface.instance.GetRoleMaxLevel());
         
         // Only role 0 at level 1 gets the mask. While it is active, OnClose refuses to close.
         if(roleId == 0 && level == 1){

@@ -141,10 +141,10 @@ public class RolesUI : MonoBehaviour {
         buyButton.SetActiveRecursively(!roleIsUnLock);
         upgradeButton.SetActiveRecursively(roleIsUnLock);
         int level = LTUIInterface.instance.GetRoleLevel(curRoleId);
-        if(level < 5){
-            upgradeNum.transform.FindChild("num").GetComponent<UILabel>().text = (5 - level).ToString();
+        if(level < LTUIInterface.instance.GetRoleMaxLevel()){
+            upgradeNum.transform.FindChild("num").GetComponent<UILabel>().text = (LTUIInterface.instance.GetRoleMaxLevel() - level).ToString();
         }
-        upgradeNum.SetActiveRecursively(roleIsUnLock && level < 5);
+        upgradeNum.SetActiveRecursively(roleIsUnLock && level < LTUIInterface.instance.GetRoleMaxLevel());
     }
 
     void Flush()

@@ -20,7 +20,7 @@ public class UpgradeMaxUI : MonoBehaviour
 
 		// Fetched once. Flush reparents this same object, so it is shown in only one place at a
 		// time.
-		MaxLevelBoat = LTUIInterface.instance.GetBoatModelByLevel (5);
+		MaxLevelBoat = LTUIInterface.instance.GetBoatModelByLevel (LTUIInterface.instance.GetRoleMaxLevel ());
 
 		ParserUtil parser = new ParserUtil ();
 		roleModelList= parser.parserRoles ();
